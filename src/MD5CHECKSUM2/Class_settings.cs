@@ -1,0 +1,370 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.IO;
+namespace MD5CHECKSUM2.mSettings
+{
+    public class settingsFileManager
+    {
+        private static bool isFreeVersion = true;
+        private static List<pProperty> iProperties = new List<pProperty>();
+        public static string fileName = "settings.ini";
+        public enum mSettings
+        {
+            SelectedInputType,
+            SelectedItemInput,
+            IsMD5Checked,
+            IsMD4Checked,
+            IsSHA1Checked,
+            IsSHA256Checked,
+            IsSHA384Checked,
+            IsSHA512Checked,
+            IsTigerChecked,
+            IsCRC32Checked,
+            IsRIPEMD160Checked,
+            IsSaveLastInputs,
+            KeepOnTop,
+            windowState
+        }
+        public class pProperty
+        {
+            public mSettings name;
+            public object value;
+            public string description;
+            public pProperty(mSettings _name, object _val, string _desc)
+            {
+                name = _name;
+                value = _val;
+                description = _desc;
+            }
+        }
+        private static void initListOfProperties()
+        {
+            iProperties.Clear();
+            iProperties.Add(new pProperty(mSettings.SelectedInputType, "TEXT", "SelectedInputType can be: TEXT, FILE, FOLDER"));
+            iProperties.Add(new pProperty(mSettings.SelectedItemInput, "", ""));
+            iProperties.Add(new pProperty(mSettings.IsMD5Checked, true, ""));
+            iProperties.Add(new pProperty(mSettings.IsSHA1Checked, false, ""));
+            iProperties.Add(new pProperty(mSettings.IsSHA256Checked, false, ""));
+            iProperties.Add(new pProperty(mSettings.IsCRC32Checked, false, ""));
+            if (!isFreeVersion)
+            {
+                iProperties.Add(new pProperty(mSettings.IsMD4Checked, false, ""));
+                iProperties.Add(new pProperty(mSettings.IsRIPEMD160Checked, false, ""));
+                iProperties.Add(new pProperty(mSettings.IsSHA384Checked, false, ""));
+                iProperties.Add(new pProperty(mSettings.IsSHA512Checked, false, ""));
+                iProperties.Add(new pProperty(mSettings.IsTigerChecked, false, ""));
+            }
+            iProperties.Add(new pProperty(mSettings.KeepOnTop, false, ""));
+            iProperties.Add(new pProperty(mSettings.IsSaveLastInputs, true, ""));
+            iProperties.Add(new pProperty(mSettings.windowState, "default", "Values of window state: default, fill, left, topleft, top, topright, right, bottom"));
+
+        }
+        public static void createNewSettingsFile()
+        {
+            initListOfProperties();
+            try
+            {
+                string newFiletxt = "";
+                newFiletxt = "///////// SN All Hashes Generator Settings /////////\r\n\r\n";
+                foreach (pProperty p in iProperties)
+                {
+                    if (p.description.Trim() != "")
+                    {
+                        newFiletxt += "//" + p.description + "\r\n";
+                    }
+                    newFiletxt += p.name.ToString() + "=" + p.value.ToString() + "\r\n";
+
+                }
+                File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName, newFiletxt);
+            }
+            catch { }
+        }
+      
+        private static string getProperty(string proptry)
+        {
+            StreamReader SR = null;
+            try
+            {
+                SR = new StreamReader(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName);
+                string s;
+                char[] charSpt = { '=' };
+                while ((s = SR.ReadLine()) != null)
+                {
+                    
+                    if (s.Trim().StartsWith("//")) continue;
+                    if (s.Trim() == "") continue;
+                    if (s.ToLower().Contains(proptry.ToLower()))
+                    {
+                        string[] x = s.Split(charSpt, 2);
+                        if (x.Length == 2)
+                        {
+                            SR.Close();
+                            return x[1];
+                        }
+                        else
+                        {
+                            SR.Close();
+                            return null;
+                        }
+                    }
+                }
+                SR.Close();
+                return null;
+            }
+            catch
+            {
+                if (SR != null)
+                {
+                    try { SR.Close(); }
+                    catch { }
+                }
+                return null;
+            }
+        }
+        public static object getPropertyFromFile(mSettings settings)
+        {
+            string val = "";
+            if (!File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName))
+            {
+                createNewSettingsFile();
+            }
+            val = getProperty(settings.ToString());
+
+            switch (settings)
+            {
+                case mSettings.IsCRC32Checked:
+                    if (val == null) return false;
+                    else
+                    {
+                        bool value = false;
+                        if (Boolean.TryParse(val.Trim(), out value))
+                        {
+                            return value;
+                        }
+                        else
+                        {
+                            return value;
+                        }
+
+                    }
+
+                case mSettings.IsMD4Checked:
+                    if (val == null) return false;
+                    else
+                    {
+                        bool value = false;
+                        if (Boolean.TryParse(val.Trim(), out value))
+                        {
+                            return value;
+                        }
+                        else
+                        {
+                            return value;
+                        }
+
+                    }
+                case mSettings.IsMD5Checked:
+                    if (val == null) return true;
+                    else
+                    {
+                        bool value = true;
+                        if (Boolean.TryParse(val.Trim(), out value))
+                        {
+                            return value;
+                        }
+                        else
+                        {
+                            return value;
+                        }
+                    }
+                case mSettings.IsRIPEMD160Checked:
+                    if (val == null) return false;
+                    else
+                    {
+                        bool value = false;
+                        if (Boolean.TryParse(val.Trim(), out value))
+                        {
+                            return value;
+                        }
+                        else
+                        {
+                            return value;
+                        }
+
+                    }
+                case mSettings.IsSHA1Checked:
+                    if (val == null) return false;
+                    else
+                    {
+                        bool value = false;
+                        if (Boolean.TryParse(val.Trim(), out value))
+                        {
+                            return value;
+                        }
+                        else
+                        {
+                            return value;
+                        }
+
+                    }
+                case mSettings.IsSHA256Checked:
+                    if (val == null) return false;
+                    else
+                    {
+                        bool value = false;
+                        if (Boolean.TryParse(val.Trim(), out value))
+                        {
+                            return value;
+                        }
+                        else
+                        {
+                            return value;
+                        }
+
+                    }
+                case mSettings.IsSHA384Checked:
+                    if (val == null) return false;
+                    else
+                    {
+                        bool value = false;
+                        if (Boolean.TryParse(val.Trim(), out value))
+                        {
+                            return value;
+                        }
+                        else
+                        {
+                            return value;
+                        }
+
+                    }
+                case mSettings.IsSHA512Checked:
+                    if (val == null) return false;
+                    else
+                    {
+                        bool value = false;
+                        if (Boolean.TryParse(val.Trim(), out value))
+                        {
+                            return value;
+                        }
+                        else
+                        {
+                            return value;
+                        }
+
+                    }
+                case mSettings.IsTigerChecked:
+                    if (val == null) return false;
+                    else
+                    {
+                        bool value = false;
+                        if (Boolean.TryParse(val.Trim(), out value))
+                        {
+                            return value;
+                        }
+                        else
+                        {
+                            return value;
+                        }
+
+                    }
+                case mSettings.IsSaveLastInputs:
+                    if (val == null) return false;
+                    else
+                    {
+                        bool value = false;
+                        if (Boolean.TryParse(val.Trim(), out value))
+                        {
+                            return value;
+                        }
+                        else
+                        {
+                            return value;
+                        }
+
+                    }
+                case mSettings.KeepOnTop:
+                    if (val == null) return false;
+                    else
+                    {
+                        bool value = false;
+                        if (Boolean.TryParse(val.Trim(), out value))
+                        {
+                            return value;
+                        }
+                        else
+                        {
+                            return value;
+                        }
+
+                    }
+                case mSettings.SelectedInputType:
+                    if (val == null) return "FILE";
+                    else
+                    {
+                        if((val.Trim().ToUpper() != "FILE") &&
+                            (val.Trim().ToUpper() != "TEXT") &&
+                            (val.Trim().ToUpper() != "FOLDER"))
+                            return "FILE";
+                        return val.ToUpper().Trim();
+                    }
+                case mSettings.SelectedItemInput:
+                    if (val == null) return "";
+                    else return val;
+                case mSettings.windowState:
+                    if (val == null) return "default";
+                    string stat = val.Trim().ToLower();
+                    if ((stat== "default") || (stat == "fill") || (stat == "left") || (stat == "topleft") || (stat == "top") || (stat == "topright") || (stat == "right") || (stat == "bottom")) return stat;
+                    else return "default";
+                default: return null;
+            }
+
+        }
+        public static void setProperty (mSettings property, object newValue)
+        {
+
+            string p_tolook;
+            bool find = false;
+            //first case: Check if the property already exist
+            StreamReader SR = new StreamReader(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName);
+            while ((p_tolook = SR.ReadLine()) != null)
+            {
+                if (p_tolook.TrimStart().StartsWith("//")) continue;
+                if (p_tolook.Trim() == "") continue;
+                if (p_tolook.Contains(property.ToString()))
+                {
+                    find = true;
+                    break;
+                }
+            }
+            SR.Close();
+
+            string a;
+                
+            if (find)
+            {
+                a = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName);
+                a = a.Replace(p_tolook, property.ToString() + "=" + newValue.ToString() + "\r\n");
+                File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName, a);
+            }
+            else
+            {
+                a = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName);
+                a = a + "\r\n" + property.ToString() + "=" + newValue.ToString() + "\r\n";
+                File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName, a);
+
+            }
+        }
+
+
+        private static void loadListOfPropFromFile()
+        {
+
+        }
+
+      
+    }
+}
