@@ -200,6 +200,7 @@ namespace MD5CHECKSUM2
         }
         private void image1_Drop(object sender, System.Windows.DragEventArgs e)
         {
+            e.Handled = true;
             tbDrop.Text = "Drop files, folder or text here";
             tbDrop.Padding = new Thickness(3);
 
