@@ -558,6 +558,8 @@ namespace MD5CHECKSUM2
         private void doGeneralWorkers()
         {
             bgwMain.ReportProgress(1);
+            // the hash workers then hand their results to the UI thread as they finish
+            SynchronizationContext.SetSynchronizationContext(new System.Windows.Threading.DispatcherSynchronizationContext(Dispatcher));
             if (isCancellPressed)
             {
                 return;
@@ -677,6 +679,8 @@ namespace MD5CHECKSUM2
                         }
                     System.Threading.Thread.Sleep(100);             
                 }
+                // wait until the UI thread has written this item's results to rowAdd, before the next item replaces it
+                Dispatcher.Invoke(new Action(() => { }), System.Windows.Threading.DispatcherPriority.Background);
             }
         }
 
@@ -1341,7 +1345,8 @@ namespace MD5CHECKSUM2
 
             foreach (DataRow row in tblOfResult.Rows)
             {
-                IEnumerable<string> fields = row.ItemArray.Select(field => field.ToString());
+                // an input with a comma, quote or line break is quoted, so its row keeps its columns
+                IEnumerable<string> fields = row.ItemArray.Select(field => field.ToString().IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0 ? field.ToString() : "\"" + field.ToString().Replace("\"", "\"\"") + "\"");
                 sb.AppendLine(Convert.ToString(string.Join(",", fields)));
             }
 
@@ -1511,6 +1516,7 @@ namespace MD5CHECKSUM2
                 btnCalc.IsEnabled = false;
                 btnStop.IsEnabled = false;
 
+                initListToCheck();
                 initWokrers();
                 bgwMain.RunWorkerAsync();
 
