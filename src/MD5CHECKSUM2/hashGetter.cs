@@ -60,8 +60,10 @@ namespace MD5CHECKSUM2
                     return getDigest(input, new MD4Digest());
                 case cryptoAlgorithm.tiger:
                     return getDigest(input, new TigerDigest());
+                case cryptoAlgorithm.ripemd160:
+                    return getDigest(input, new RipeMD160Digest());
                 default:
-                    // md5, sha1, sha256, sha384, sha512 and ripemd160 are the framework's own names
+                    // md5, sha1, sha256, sha384 and sha512 are the framework's own names
                     using (HashAlgorithm hasher = HashAlgorithm.Create(algorithm.ToString().ToUpper()))
                     {
                         return toHex(hasher.ComputeHash(input));
