@@ -1346,7 +1346,8 @@ namespace MD5CHECKSUM2
             foreach (DataRow row in tblOfResult.Rows)
             {
                 // an input with a comma, quote or line break is quoted, so its row keeps its columns
-                IEnumerable<string> fields = row.ItemArray.Select(field => field.ToString().IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0 ? field.ToString() : "\"" + field.ToString().Replace("\"", "\"\"") + "\"");
+                IEnumerable<string> fields = row.ItemArray.Select(field => field.ToString())
+                    .Select(text => text.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0 ? text : "\"" + text.Replace("\"", "\"\"") + "\"");
                 sb.AppendLine(Convert.ToString(string.Join(",", fields)));
             }
 
