@@ -42,9 +42,9 @@ namespace MD5CHECKSUM2
         private DataTable tblOfResult = new DataTable("Hash_Result");
         List<FileInfo> dragFile = null;
         DirectoryInfo dragFolder = null;
-        string dargString = null;
+        string dragString = null;
         private string currentInput;
-        bool isCancellPressed = false;
+        bool isCancelPressed = false;
         bool ispinned = false;
         hashToType hashType = hashToType.file;
          #endregion // bgw,  progress bar, + properties area
@@ -139,7 +139,7 @@ namespace MD5CHECKSUM2
 
             dragFile = null;
             dragFolder = null;
-            dargString = null;
+            dragString = null;
             dragFile = new List<FileInfo>();
 
             if (e.Data.GetDataPresent(System.Windows.DataFormats.FileDrop, true) == true)
@@ -165,7 +165,7 @@ namespace MD5CHECKSUM2
             else if (e.Data.GetDataPresent(System.Windows.DataFormats.Text, true) == true)
             {
                 dragFile = null;
-                dargString = (string)e.Data.GetData(System.Windows.DataFormats.UnicodeText, true);
+                dragString = (string)e.Data.GetData(System.Windows.DataFormats.UnicodeText, true);
                 isDropedFile = true;
             }
             if (isDropedFile)
@@ -187,7 +187,7 @@ namespace MD5CHECKSUM2
                 tbDrop.Text = "Drop folder here";
                 tbDrop.Padding = new Thickness(0, 28, 0, 0);
             }
-            else if (dargString != null)
+            else if (dragString != null)
             {
                 tbDrop.Text = "Drop text here";
                 tbDrop.Padding = new Thickness(0, 28, 0, 0);
@@ -226,7 +226,7 @@ namespace MD5CHECKSUM2
                 if (dragFile != null)
                 {
                     
-                    bool isIsOK = false;
+                    bool isAnyFileFound = false;
                     foreach (var item in dragFile)
                     {
                         hasher inp = new hasher();
@@ -235,12 +235,12 @@ namespace MD5CHECKSUM2
                         {
                             inp.toHash = item.FullName;
                             inp.type = hashToType.file;
-                            isIsOK = true;
+                            isAnyFileFound = true;
                             hashInput.Add(inp);
                         }
                     }
 
-                    if (isIsOK == false)
+                    if (isAnyFileFound == false)
                     {
                         System.Windows.MessageBox.Show("Non of the selected files found!", "Files not found", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                         return;
@@ -267,11 +267,11 @@ namespace MD5CHECKSUM2
                         }
                     }
                     else
-                        if (dargString != null)
+                        if (dragString != null)
                         {
                             hasher inp = new hasher();
 
-                            inp.toHash = dargString;
+                            inp.toHash = dragString;
                             inp.type = hashToType.text;
                             hashInput.Add(inp);
                         }
@@ -286,12 +286,12 @@ namespace MD5CHECKSUM2
                     tbDrop.IsEnabled = false;
                 }
                 catch { }
-                isCancellPressed = false;
+                isCancelPressed = false;
                 btnCalc.IsEnabled = false;
                 btnStop.IsEnabled = false;
 
                 initListToCheck();
-                initWokrers();
+                initWorkers();
                 bgwMain.RunWorkerAsync();
 
                 try { gridControls.IsEnabled = true; }
@@ -304,7 +304,7 @@ namespace MD5CHECKSUM2
         {
             dragFile = null;
             dragFolder = null;
-            dargString = null;
+            dragString = null;
             tbDrop.Text = "Drop files,  folder or text here";
             tbDrop.Padding = new Thickness(3);
         }
@@ -369,7 +369,7 @@ namespace MD5CHECKSUM2
                 tbDrop.IsEnabled = false;
             }
             catch { }
-            isCancellPressed = false;
+            isCancelPressed = false;
             btnCalc.IsEnabled = false;
             btnStop.IsEnabled = false; 
 
@@ -384,7 +384,7 @@ namespace MD5CHECKSUM2
             }
 
             initListToCheck();
-            initWokrers();
+            initWorkers();
             bgwMain.RunWorkerAsync();
 
             try { gridControls.IsEnabled = true; }
@@ -560,7 +560,7 @@ namespace MD5CHECKSUM2
             bgwMain.ReportProgress(1);
             // the hash workers then hand their results to the UI thread as they finish
             SynchronizationContext.SetSynchronizationContext(new System.Windows.Threading.DispatcherSynchronizationContext(Dispatcher));
-            if (isCancellPressed)
+            if (isCancelPressed)
             {
                 return;
             }
@@ -724,7 +724,7 @@ namespace MD5CHECKSUM2
 
                     try
                     {
-                        isCancellPressed = false;
+                        isCancelPressed = false;
                         lbCalcResultTo.Visibility = System.Windows.Visibility.Hidden;
                     }catch { }
                     try
@@ -899,8 +899,8 @@ namespace MD5CHECKSUM2
         #endregion //progress changed
         #endregion // bgwMain_DoWork
 
-        #region initWokrers
-        private void initWokrers()
+        #region initWorkers
+        private void initWorkers()
         {
             #region bgwMD4
 
@@ -1010,7 +1010,7 @@ namespace MD5CHECKSUM2
             #endregion //bgwMain
 
         }
-        #endregion //initWokrers
+        #endregion //initWorkers
 
 
         #region bgwMD5_DoWork
@@ -1329,7 +1329,7 @@ namespace MD5CHECKSUM2
             catch { }
         }
 
-        private void btnSaveToCVS_Click(object sender, RoutedEventArgs e)
+        private void btnSaveToCSV_Click(object sender, RoutedEventArgs e)
         {
             savetocsv();
         }
@@ -1513,12 +1513,12 @@ namespace MD5CHECKSUM2
                 try { gridControls.IsEnabled = false; }
                 catch { }
 
-                isCancellPressed = false;
+                isCancelPressed = false;
                 btnCalc.IsEnabled = false;
                 btnStop.IsEnabled = false;
 
                 initListToCheck();
-                initWokrers();
+                initWorkers();
                 bgwMain.RunWorkerAsync();
 
                 try { gridControls.IsEnabled = true; }

@@ -55,7 +55,7 @@ namespace MD5CHECKSUM2.mSettings
             cbIsSaveLastSettings.IsChecked = 
                 (bool)settingsFileManager.getPropertyFromFile(settingsFileManager.mSettings.IsSaveLastInputs);
             comboBox1.SelectedIndex = windowsStateStringToIndex((string)settingsFileManager.getPropertyFromFile(settingsFileManager.mSettings.windowState));
-            setWIndowsStateToolTip(comboBox1.SelectedIndex);
+            setWindowsStateToolTip(comboBox1.SelectedIndex);
         }
 
         private void saveProperties()
@@ -89,7 +89,7 @@ namespace MD5CHECKSUM2.mSettings
             isWindowStateSelectionChanged = true;
 
             btnApply.IsEnabled = true;
-            setWIndowsStateToolTip(comboBox1.SelectedIndex);
+            setWindowsStateToolTip(comboBox1.SelectedIndex);
         }
 
         private int windowsStateStringToIndex(string state)
@@ -142,7 +142,7 @@ namespace MD5CHECKSUM2.mSettings
             }
         }
 
-        private void setWIndowsStateToolTip(int index)
+        private void setWindowsStateToolTip(int index)
         {
             switch (index)
             {

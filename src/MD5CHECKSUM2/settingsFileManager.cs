@@ -84,7 +84,7 @@ namespace MD5CHECKSUM2.mSettings
             catch { }
         }
       
-        private static string getProperty(string proptry)
+        private static string getProperty(string propertyName)
         {
             StreamReader SR = null;
             try
@@ -97,7 +97,7 @@ namespace MD5CHECKSUM2.mSettings
                     
                     if (s.Trim().StartsWith("//")) continue;
                     if (s.Trim() == "") continue;
-                    if (s.ToLower().Contains(proptry.ToLower()))
+                    if (s.ToLower().Contains(propertyName.ToLower()))
                     {
                         string[] x = s.Split(charSpt, 2);
                         if (x.Length == 2)
