@@ -205,7 +205,6 @@ namespace MD5CHECKSUM2
             tbDrop.Padding = new Thickness(3);
 
                 hashInput = new List<hasher>();
-                hashInput.Clear();
                 if(
                     cbcrc32.IsChecked == false
                     && cbmd4.IsChecked == false 
@@ -376,7 +375,7 @@ namespace MD5CHECKSUM2
             if(!checkInputReady())
             {
                 btnCalc.IsEnabled = true;
-                gridControls.IsEnabled = true;;
+                gridControls.IsEnabled = true;
                 brdrop1.IsEnabled = true;
                 brdrop2.IsEnabled = true;
                 tbDrop.IsEnabled = true;
@@ -394,7 +393,6 @@ namespace MD5CHECKSUM2
         private bool checkInputReady()
         {
             hashInput = new List<hasher>();
-            hashInput.Clear();
             if(
                 cbcrc32.IsChecked == false
                 && cbmd4.IsChecked == false 
@@ -575,7 +573,6 @@ namespace MD5CHECKSUM2
                 }
                 currentInput = item.toHash;
                 hashType = item.type;
-                rowAdd = null;
                 rowAdd = tblOfResult.NewRow();
                 rowAdd["Number"] = tblOfResult.Rows.Count + 1;
                 if (hashType == hashToType.file)
@@ -700,7 +697,7 @@ namespace MD5CHECKSUM2
                     }catch { }
                     break;
                 case 3: // over all work current
-                    lbCalcResultTo.Content = (string)e.UserState;
+                    lbCalcResultTo.Content = e.UserState;
                     lbCalcResultTo.Visibility = System.Windows.Visibility.Visible;
                     break;
                 case 4: // finish all
@@ -904,7 +901,6 @@ namespace MD5CHECKSUM2
         {
             #region bgwMD4
 
-            bgwMD4 = null;
             bgwMD4 = new System.ComponentModel.BackgroundWorker();
 
             bgwMD4.WorkerReportsProgress = true;
@@ -915,7 +911,6 @@ namespace MD5CHECKSUM2
 
             #region bgwMD5
 
-            bgwMD5 = null;
             bgwMD5 = new System.ComponentModel.BackgroundWorker();
 
             bgwMD5.WorkerReportsProgress = true;
@@ -926,7 +921,6 @@ namespace MD5CHECKSUM2
               
             #region bgwSHA1
 
-            bgwSHA1 = null;
             bgwSHA1 = new System.ComponentModel.BackgroundWorker();
 
             bgwSHA1.WorkerReportsProgress = true;
@@ -937,7 +931,6 @@ namespace MD5CHECKSUM2
             
             #region bgwSHA256
 
-            bgwSHA256 = null;
             bgwSHA256 = new System.ComponentModel.BackgroundWorker();
 
             bgwSHA256.WorkerReportsProgress = true;
@@ -947,7 +940,6 @@ namespace MD5CHECKSUM2
             #endregion //bgwSHA256
             #region bgwSHA384
 
-            bgwSHA384 = null;
             bgwSHA384 = new System.ComponentModel.BackgroundWorker();
 
             bgwSHA384.WorkerReportsProgress = true;
@@ -958,7 +950,6 @@ namespace MD5CHECKSUM2
 
             #region bgwSHA512
 
-            bgwSHA512 = null;
             bgwSHA512 = new System.ComponentModel.BackgroundWorker();
 
             bgwSHA512.WorkerReportsProgress = true;
@@ -968,7 +959,6 @@ namespace MD5CHECKSUM2
             #endregion //bgwSHA512
             #region bgwRIPEMD160
 
-            bgwRIPEMD160 = null;
             bgwRIPEMD160 = new System.ComponentModel.BackgroundWorker();
 
             bgwRIPEMD160.WorkerReportsProgress = true;
@@ -978,7 +968,6 @@ namespace MD5CHECKSUM2
             #endregion //bgwRIPEMD160
             #region bgwCRC32
 
-            bgwCRC32 = null;
             bgwCRC32 = new System.ComponentModel.BackgroundWorker();
 
             bgwCRC32.WorkerReportsProgress = true;
@@ -988,7 +977,6 @@ namespace MD5CHECKSUM2
             #endregion //bgwCRC32
             #region bgwTiger
 
-            bgwTiger = null;
             bgwTiger = new System.ComponentModel.BackgroundWorker();
 
             bgwTiger.WorkerReportsProgress = true;
@@ -999,7 +987,6 @@ namespace MD5CHECKSUM2
 
             #region bgwMain
 
-            bgwMain = null;
             bgwMain = new System.ComponentModel.BackgroundWorker();
 
             bgwMain.WorkerReportsProgress = true;
@@ -1348,7 +1335,7 @@ namespace MD5CHECKSUM2
                 // an input with a comma, quote or line break is quoted, so its row keeps its columns
                 IEnumerable<string> fields = row.ItemArray.Select(field => field.ToString())
                     .Select(text => text.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0 ? text : "\"" + text.Replace("\"", "\"\"") + "\"");
-                sb.AppendLine(Convert.ToString(string.Join(",", fields)));
+                sb.AppendLine(string.Join(",", fields));
             }
 
             System.IO.File.WriteAllText(fileName, sb.ToString());
@@ -1474,9 +1461,7 @@ namespace MD5CHECKSUM2
 
         private void btnCMrerun_Click(object sender, RoutedEventArgs e)
         {
-            string copyText = "";
             hashInput = new List<hasher>();
-            hashInput.Clear();
             
             if(
                 cbcrc32.IsChecked == false
@@ -1537,13 +1522,6 @@ namespace MD5CHECKSUM2
 
         private void dockWindow(string dockingStat)
         {
-            
-            int i = 0;
-            while (i < Screen.AllScreens.Count())
-            {
-                i++;
-            }
-            int functionScreenRight;
             switch (dockingStat.ToLower())
             {
                 case "default":
@@ -1640,7 +1618,6 @@ namespace MD5CHECKSUM2
                     btnDockTopRight.IsChecked = false;
                     btnDockDefault.IsChecked = false;
                     btnDockRight.IsChecked = true;
-                    functionScreenRight = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Right;
                     this.Width = (MinWidth);
 
 

@@ -68,8 +68,7 @@ namespace MD5CHECKSUM2.mSettings
             initListOfProperties();
             try
             {
-                string newFiletxt = "";
-                newFiletxt = "///////// SN All Hashes Generator Settings /////////\r\n\r\n";
+                string newFiletxt = "///////// SN All Hashes Generator Settings /////////\r\n\r\n";
                 foreach (pProperty p in iProperties)
                 {
                     if (p.description.Trim() != "")
@@ -127,12 +126,11 @@ namespace MD5CHECKSUM2.mSettings
         }
         public static object getPropertyFromFile(mSettings settings)
         {
-            string val = "";
             if (!File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName))
             {
                 createNewSettingsFile();
             }
-            val = getProperty(settings.ToString());
+            string val = getProperty(settings.ToString());
 
             switch (settings)
             {
