@@ -409,7 +409,7 @@ namespace MD5CHECKSUM2
                     return false;
                 }
 
-            #region do togolging
+            #region input list
                     hasher inp;
                     
                     if (rbText.IsChecked == true)
@@ -756,7 +756,7 @@ namespace MD5CHECKSUM2
                     break;
                   #endregion //MD5
                  
-                #region MD4																		\\
+                #region MD4
                 case 30: //MD4 progress mode
                     progbarMD4.Visibility = System.Windows.Visibility.Visible;
                     progtextMD4.Visibility = System.Windows.Visibility.Visible;

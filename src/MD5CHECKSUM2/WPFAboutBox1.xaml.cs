@@ -19,7 +19,7 @@ namespace MD5CHECKSUM2
 
         #endregion
 
-        #region constant properties
+        #region xpath queries
 
         private const string xPathRoot = "ApplicationInfo/";
         private const string xPathTitle = "ApplicationInfo/Title";
@@ -46,7 +46,7 @@ namespace MD5CHECKSUM2
             Owner = parent;
         }
 
-        #region wpfaboutbox1.xaml.cs
+        #region hyperlink
 
         void hyperlink_RequestNavigate(object sender, RequestNavigateEventArgs e)
         {
@@ -59,7 +59,7 @@ namespace MD5CHECKSUM2
         }
         #endregion
 
-        #region wpfaboutboxdesign.xaml.cs
+        #region about data
 
         public string ProductTitle
         {
