@@ -45,7 +45,7 @@ namespace MD5CHECKSUM2
         string dragString = null;
         private string currentInput;
         bool isCancelPressed = false;
-        bool ispinned = false;
+        bool isPinned = false;
         hashToType hashType = hashToType.file;
          #endregion // bgw,  progress bar, + properties area
 
@@ -120,8 +120,8 @@ namespace MD5CHECKSUM2
             if (Value)
             {
                 this.Topmost = true;
-                ispinned = true;
-                if (ispinned)
+                isPinned = true;
+                if (isPinned)
                 {
                     Uri uri = new Uri("/MD5CHECKSUM2;component/Images/pinned.png", UriKind.Relative);
                     imgpin.Source = new BitmapImage(uri);
@@ -135,7 +135,7 @@ namespace MD5CHECKSUM2
         #region drag and drop files
         private void image1_DragEnter(object sender, System.Windows.DragEventArgs e)
         {
-            bool isDropedFile = false;
+            bool isDroppedFile = false;
 
             dragFile = null;
             dragFolder = null;
@@ -151,13 +151,13 @@ namespace MD5CHECKSUM2
                     if (File.Exists(p))
                     {
                         dragFile.Add(new FileInfo(p));
-                        isDropedFile = true;
+                        isDroppedFile = true;
                     }
                     else if (System.IO.Directory.Exists(p))
                     {
                         dragFile = null;
                         dragFolder = new DirectoryInfo(p);
-                        isDropedFile = true;
+                        isDroppedFile = true;
                         break;
                     }
                 }
@@ -166,9 +166,9 @@ namespace MD5CHECKSUM2
             {
                 dragFile = null;
                 dragString = (string)e.Data.GetData(System.Windows.DataFormats.UnicodeText, true);
-                isDropedFile = true;
+                isDroppedFile = true;
             }
-            if (isDropedFile)
+            if (isDroppedFile)
                 e.Effects = System.Windows.DragDropEffects.All;
             else
                 e.Effects = System.Windows.DragDropEffects.None;
@@ -735,11 +735,11 @@ namespace MD5CHECKSUM2
                   #region MD5
                 case 20: //MD5 progress mode
                     progbarMD5.Visibility = System.Windows.Visibility.Visible;
-                    progtext1MD5.Visibility = System.Windows.Visibility.Visible;
+                    progtextMD5.Visibility = System.Windows.Visibility.Visible;
                     break;
                 case 21: //MD5 normal mode
                     progbarMD5.Visibility = System.Windows.Visibility.Hidden;
-                    progtext1MD5.Visibility = System.Windows.Visibility.Hidden;
+                    progtextMD5.Visibility = System.Windows.Visibility.Hidden;
                     break;
                 case 22: // start writhing result to table
                     try
@@ -1268,11 +1268,11 @@ namespace MD5CHECKSUM2
 
         private void rbText_Checked(object sender, RoutedEventArgs e)
         {
-            try { this.btnbrowsfolderorfile.IsEnabled = false; }
+            try { this.btnBrowseFolderOrFile.IsEnabled = false; }
             catch { }
         }
 
-        private void btnbrowsfolderorfile_Click(object sender, RoutedEventArgs e)
+        private void btnBrowseFolderOrFile_Click(object sender, RoutedEventArgs e)
         {
             if (rbFile.IsChecked == true)
             {
@@ -1305,20 +1305,20 @@ namespace MD5CHECKSUM2
 
         private void rbFile_Checked(object sender, RoutedEventArgs e)
         {
-            try { this.btnbrowsfolderorfile.IsEnabled = true; }
+            try { this.btnBrowseFolderOrFile.IsEnabled = true; }
             catch { }
 
         }
 
         private void rbFolder_Checked(object sender, RoutedEventArgs e)
         {
-            try { this.btnbrowsfolderorfile.IsEnabled = true; }
+            try { this.btnBrowseFolderOrFile.IsEnabled = true; }
             catch { }
         }
 
         private void btnSaveToCSV_Click(object sender, RoutedEventArgs e)
         {
-            savetocsv();
+            saveToCSV();
         }
         private void saveTblToCSV(string fileName)
         {
@@ -1367,7 +1367,7 @@ namespace MD5CHECKSUM2
 
         private void btnCMsavetoCSV_Click(object sender, RoutedEventArgs e)
         {
-            savetocsv();
+            saveToCSV();
         }
 
         private void btnCMsavetoXML_Click(object sender, RoutedEventArgs e)
@@ -1396,7 +1396,7 @@ namespace MD5CHECKSUM2
             }
         }
 
-        private void savetocsv()
+        private void saveToCSV()
         {
             try
             {
@@ -1431,7 +1431,7 @@ namespace MD5CHECKSUM2
             clearTable();
         }
 
-        private void bntClose_Click(object sender, RoutedEventArgs e)
+        private void btnClose_Click(object sender, RoutedEventArgs e)
         {
             System.Environment.Exit(0);
         } 
@@ -1520,9 +1520,9 @@ namespace MD5CHECKSUM2
         #endregion
 
 
-        private void dockWindow(string dockingStat)
+        private void dockWindow(string dockingState)
         {
-            switch (dockingStat.ToLower())
+            switch (dockingState.ToLower())
             {
                 case "default":
                     btnDockBottom.IsChecked = false;
@@ -1687,37 +1687,37 @@ namespace MD5CHECKSUM2
             
         }
 
-        private void btnMenuKeepOnTOp_Checked(object sender, RoutedEventArgs e)
+        private void btnMenuKeepOnTop_Checked(object sender, RoutedEventArgs e)
         {
             pinWindow(true);
         }
 
         private void MenuItem_Click(object sender, RoutedEventArgs e)
         {
-            pinWindow(!ispinned);
+            pinWindow(!isPinned);
         }
 
         private void pinWindow(bool isPin)
         {
-            ispinned = isPin;
-            this.Topmost = ispinned;
+            isPinned = isPin;
+            this.Topmost = isPinned;
             if (isPin)
             {
                 Uri uri = new Uri("/MD5CHECKSUM2;component/Images/pinned.png", UriKind.Relative);
                 imgpin.Source = new BitmapImage(uri);
                 btnkeepontop2.ToolTip = "Unpin this Window";
-                btnMenuKeepOnTOp.IsChecked = true;
+                btnMenuKeepOnTop.IsChecked = true;
             }
             else
             {
                 Uri uri = new Uri("/MD5CHECKSUM2;component/Images/notpinned.png", UriKind.Relative);
                 imgpin.Source = new BitmapImage(uri);
                 btnkeepontop2.ToolTip = "Pin this Window";
-                btnMenuKeepOnTOp.IsChecked = false;
+                btnMenuKeepOnTop.IsChecked = false;
             }
         }
 
-        private void btnMenuKeepOnTOp_Unchecked(object sender, RoutedEventArgs e)
+        private void btnMenuKeepOnTop_Unchecked(object sender, RoutedEventArgs e)
         {
             pinWindow(false);
         }
@@ -1740,8 +1740,8 @@ namespace MD5CHECKSUM2
         {
             try
             {
-                string ur = "http://vendor.example/all-hashes-generator/";
-                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(ur));
+                string url = "http://vendor.example/all-hashes-generator/";
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url));
 
                 e.Handled = true;
             }
@@ -1752,8 +1752,8 @@ namespace MD5CHECKSUM2
         {
             try
             {
-                string ur = "http://vendor.example/all-hashes-generator-help/";
-                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(ur));
+                string url = "http://vendor.example/all-hashes-generator-help/";
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url));
 
                 e.Handled = true;
             }
@@ -1764,8 +1764,8 @@ namespace MD5CHECKSUM2
         {
             try
             {
-                string ur = "http://vendor.example/all-hashes-generator-quick-start-guide/";
-                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(ur));
+                string url = "http://vendor.example/all-hashes-generator-quick-start-guide/";
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url));
 
                 e.Handled = true;
             }
@@ -1776,8 +1776,8 @@ namespace MD5CHECKSUM2
         {
             try
             {
-                string ur = "http://www.youtube.com/watch?v=VIDEO_ID&hd=15";
-                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(ur));
+                string url = "http://www.youtube.com/watch?v=VIDEO_ID&hd=15";
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url));
 
                 e.Handled = true;
             }

@@ -36,7 +36,7 @@ namespace MD5CHECKSUM2.mSettings
             this.Close();
         }
 
-        private void btnResoreToDefault_Click(object sender, RoutedEventArgs e)
+        private void btnRestoreToDefault_Click(object sender, RoutedEventArgs e)
         {
             MessageBoxResult result = 
                 MessageBox.Show("Are you sure you want to restore settings to default?", 
