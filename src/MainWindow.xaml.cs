@@ -133,7 +133,7 @@ namespace MD5CHECKSUM2
         #endregion // main 
 
         #region drag and drop files
-        private void image1_DragEnter(object sender, System.Windows.DragEventArgs e)
+        private void dropImage_DragEnter(object sender, System.Windows.DragEventArgs e)
         {
             bool isDroppedFile = false;
 
@@ -175,7 +175,7 @@ namespace MD5CHECKSUM2
             e.Handled = true;
         }
 
-        private void image1_DragOver(object sender, System.Windows.DragEventArgs e)
+        private void dropImage_DragOver(object sender, System.Windows.DragEventArgs e)
         {
             if (dragFile != null)
             {
@@ -198,7 +198,7 @@ namespace MD5CHECKSUM2
                 tbDrop.Padding = new Thickness(3);
             }
         }
-        private void image1_Drop(object sender, System.Windows.DragEventArgs e)
+        private void dropImage_Drop(object sender, System.Windows.DragEventArgs e)
         {
             e.Handled = true;
             tbDrop.Text = "Drop files, folder or text here";
@@ -1417,7 +1417,7 @@ namespace MD5CHECKSUM2
         }
 
 
-        private void button3_Click(object sender, RoutedEventArgs e)
+        private void btnClearTable_Click(object sender, RoutedEventArgs e)
         {
             clearTable();
 
@@ -1443,7 +1443,7 @@ namespace MD5CHECKSUM2
             wndWPFAboutBox1.ShowDialog();                
         }
 
-        private void MenuItem_Click_1(object sender, RoutedEventArgs e)
+        private void btnSettings_Click(object sender, RoutedEventArgs e)
         {
             mSettings.mSettings wndSettings = new mSettings.mSettings();
             wndSettings.Owner = this;
@@ -1692,7 +1692,7 @@ namespace MD5CHECKSUM2
             pinWindow(true);
         }
 
-        private void MenuItem_Click(object sender, RoutedEventArgs e)
+        private void btnkeepontop2_Click(object sender, RoutedEventArgs e)
         {
             pinWindow(!isPinned);
         }
