@@ -551,7 +551,7 @@ namespace MD5CHECKSUM2
         }
 
         /// <summary>
-        /// do signle and batch
+        /// do single and batch
         /// </summary>
         private void doGeneralWorkers()
         {
@@ -741,7 +741,7 @@ namespace MD5CHECKSUM2
                     progbarMD5.Visibility = System.Windows.Visibility.Hidden;
                     progtextMD5.Visibility = System.Windows.Visibility.Hidden;
                     break;
-                case 22: // start writhing result to table
+                case 22: // start writing result to table
                     try
                     {
                         rowAdd["MD5"] = resMD5.Hashresult;
@@ -765,7 +765,7 @@ namespace MD5CHECKSUM2
                     progbarMD4.Visibility = System.Windows.Visibility.Hidden;
                     progtextMD4.Visibility = System.Windows.Visibility.Hidden;
                     break;
-                case 32: // start writhing result to table
+                case 32: // start writing result to table
                     rowAdd["MD4"] = resMD4.Hashresult;
                     break;
                 case 33:
@@ -782,7 +782,7 @@ namespace MD5CHECKSUM2
                     progbarSHA1.Visibility = System.Windows.Visibility.Hidden;
                     progtextSHA1.Visibility = System.Windows.Visibility.Hidden;
                     break;
-                case 42: // start writhing result to table
+                case 42: // start writing result to table
                     rowAdd["SHA1"] = resSHA1.Hashresult;                    
                     break;
                 case 43:
@@ -799,7 +799,7 @@ namespace MD5CHECKSUM2
                     progbarSHA256.Visibility = System.Windows.Visibility.Hidden;
                     progtextSHA256.Visibility = System.Windows.Visibility.Hidden;
                     break;
-                case 52: // start writhing result to table
+                case 52: // start writing result to table
                     rowAdd["SHA256"] = resSHA256.Hashresult;                    
                     break;
                 case 53:
@@ -816,7 +816,7 @@ namespace MD5CHECKSUM2
                     progbarSHA384.Visibility = System.Windows.Visibility.Hidden;
                     progtextSHA384.Visibility = System.Windows.Visibility.Hidden;
                     break;
-                case 62: // start writhing result to table
+                case 62: // start writing result to table
                     rowAdd["SHA384"] = resSHA384.Hashresult;                    
                     break;
                 case 63:
@@ -833,7 +833,7 @@ namespace MD5CHECKSUM2
                     progbarSHA512.Visibility = System.Windows.Visibility.Hidden;
                     progtextSHA512.Visibility = System.Windows.Visibility.Hidden;
                     break;
-                case 72: // start writhing result to table
+                case 72: // start writing result to table
                     rowAdd["SHA512"] = resSHA512.Hashresult;                    
                     break;
                 case 73:
@@ -850,7 +850,7 @@ namespace MD5CHECKSUM2
                     progbarTiger.Visibility = System.Windows.Visibility.Hidden;
                     progtextTiger.Visibility = System.Windows.Visibility.Hidden;
                     break;
-                case 82: // start writhing result to table
+                case 82: // start writing result to table
                     rowAdd["Tiger"] = resTiger.Hashresult;                    
                     break;
                 case 83:
@@ -867,7 +867,7 @@ namespace MD5CHECKSUM2
                     progbarCRC32.Visibility = System.Windows.Visibility.Hidden;
                     progtextCRC32.Visibility = System.Windows.Visibility.Hidden;
                     break;
-                case 92: // start writhing result to table
+                case 92: // start writing result to table
                     rowAdd["CRC32"] = resCRC32.Hashresult;                    
                     break;
                 case 93:
@@ -883,7 +883,7 @@ namespace MD5CHECKSUM2
                     progbarRIPEMD160.Visibility = System.Windows.Visibility.Hidden;
                     progtextRIPEMD160.Visibility = System.Windows.Visibility.Hidden;
                     break;
-                case 102: // start writhing result to table
+                case 102: // start writing result to table
                     rowAdd["RIPEMD160"] = resRIPEMD160.Hashresult;                    
                     break;
                 case 103:
@@ -1000,7 +1000,7 @@ namespace MD5CHECKSUM2
         #endregion //initWorkers
 
 
-        #region bgwMD5_DoWork
+        #region hash workers
 
         private void bgwMD5_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -1057,7 +1057,7 @@ namespace MD5CHECKSUM2
             resMD4 = hashGetter.getChecksum(currentInput, isFile, hashGetter.cryptoAlgorithm.md4);
         }
 
-        #region bgwMD5_DoWork
+        #region SHA1 to RIPEMD160 workers
         private void bgwSHA1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             try
@@ -1256,10 +1256,7 @@ namespace MD5CHECKSUM2
 
         #endregion
 
-        #region wirting to file tools - saving settings
-        #endregion // wirting to file tools  -saving settings
-
-        #region about + clearv+exit
+        #region about + clear + exit
         private void btnStop_Click(object sender, RoutedEventArgs e)
         {
             stopPressed = true;
@@ -1435,7 +1432,7 @@ namespace MD5CHECKSUM2
         {
             System.Environment.Exit(0);
         } 
-        #endregion // about + clearv+exit
+        #endregion // about + clear + exit
 
         private void btnAbout_Click(object sender, RoutedEventArgs e)
         {
@@ -1511,7 +1508,7 @@ namespace MD5CHECKSUM2
           
         }
 
-        #region MYPROPERTIES
+        #region hasher
         private class hasher
         {
             public string toHash = "";
