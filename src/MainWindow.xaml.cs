@@ -1,18 +1,13 @@
 #region Using Directives
 
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.IO;
 using System.Threading;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Media.Imaging;
-using System.Windows.Media.Animation;
-using System.Windows.Media.Effects;
-using Microsoft.Win32;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using MD5CHECKSUM2;
 
 namespace MD5CHECKSUM2.mSettings
 {
