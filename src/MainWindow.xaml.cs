@@ -111,8 +111,8 @@ namespace MD5CHECKSUM2
                 rbFolder.IsChecked = false;
                 rbText.IsChecked = false;
             }
-            Boolean Value = (Boolean)mSettings.settingsFileManager.getPropertyFromFile(mSettings.settingsFileManager.mSettings.KeepOnTop);
-            if (Value)
+            Boolean keepOnTop = (Boolean)mSettings.settingsFileManager.getPropertyFromFile(mSettings.settingsFileManager.mSettings.KeepOnTop);
+            if (keepOnTop)
             {
                 this.Topmost = true;
                 isPinned = true;

@@ -310,8 +310,8 @@ namespace MD5CHECKSUM2.mSettings
                     else return val;
                 case mSettings.windowState:
                     if (val == null) return "default";
-                    string stat = val.Trim().ToLower();
-                    if ((stat== "default") || (stat == "fill") || (stat == "left") || (stat == "topleft") || (stat == "top") || (stat == "topright") || (stat == "right") || (stat == "bottom")) return stat;
+                    string state = val.Trim().ToLower();
+                    if ((state== "default") || (state == "fill") || (state == "left") || (state == "topleft") || (state == "top") || (state == "topright") || (state == "right") || (state == "bottom")) return state;
                     else return "default";
                 default: return null;
             }
