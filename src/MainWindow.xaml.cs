@@ -216,7 +216,7 @@ namespace MD5CHECKSUM2
                     return;
                 }
                 
-                #region drivers
+                #region input list
                 if (dragFile != null)
                 {
                     
@@ -269,7 +269,7 @@ namespace MD5CHECKSUM2
                             inp.type = hashToType.text;
                             hashInput.Add(inp);
                         }
-                #endregion //drivers
+                #endregion //input list
                 
                 try { gridControls.IsEnabled = false; }
                 catch { }
