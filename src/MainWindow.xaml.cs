@@ -343,7 +343,7 @@ namespace MD5CHECKSUM2
         hashResult resRIPEMD160 = new hashResult();
         bool stopPressed = false;
         //\\******************************************
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void btnCalc_Click(object sender, RoutedEventArgs e)
         {
             if ((Boolean)mSettings.settingsFileManager.getPropertyFromFile(mSettings.settingsFileManager.mSettings.IsSaveLastInputs))
                 saveSettings();
@@ -1667,7 +1667,7 @@ namespace MD5CHECKSUM2
             }
         }
 
-        private void btnDockDefault_Checked(object sender, RoutedEventArgs e)
+        private void btnDock_Checked(object sender, RoutedEventArgs e)
         {
             System.Windows.Controls.MenuItem mnu = (System.Windows.Controls.MenuItem)sender;
             try
