@@ -224,7 +224,6 @@ namespace MD5CHECKSUM2
                     foreach (var item in dragFile)
                     {
                         hasher inp = new hasher();
-                        inp.type = hashToType.file;
                         if (item.Exists)
                         {
                             inp.toHash = item.FullName;
