@@ -784,7 +784,7 @@ namespace MD5CHECKSUM2
                     break;
                 #endregion //SHA1
 
-                #region 256
+                #region SHA256
                 case 50: //SHA256 progress mode
                     progbarSHA256.Visibility = System.Windows.Visibility.Visible;
                     progtextSHA256.Visibility = System.Windows.Visibility.Visible;
@@ -799,9 +799,9 @@ namespace MD5CHECKSUM2
                 case 53:
                     rowAdd["SHA256"] = "FAIL: " + resSHA256.errorMessage;                    
                     break;
-                #endregion //256
+                #endregion //SHA256
 
-                #region 384
+                #region SHA384
                 case 60: //SHA384 progress mode
                     progbarSHA384.Visibility = System.Windows.Visibility.Visible;
                     progtextSHA384.Visibility = System.Windows.Visibility.Visible;
@@ -816,9 +816,9 @@ namespace MD5CHECKSUM2
                 case 63:
                     rowAdd["SHA384"] = "FAIL: " + resSHA384.errorMessage;                    
                     break;
-                #endregion //384
+                #endregion //SHA384
 
-                #region 512
+                #region SHA512
                 case 70: //SHA512 progress mode
                     progbarSHA512.Visibility = System.Windows.Visibility.Visible;
                     progtextSHA512.Visibility = System.Windows.Visibility.Visible;
@@ -833,7 +833,7 @@ namespace MD5CHECKSUM2
                 case 73:
                     rowAdd["SHA512"] = "FAIL: " + resSHA512.errorMessage;                    
                     break;
-                #endregion //512
+                #endregion //SHA512
 
                 #region Tiger
                 case 80: //Tiger progress mode
