@@ -120,7 +120,7 @@ namespace MD5CHECKSUM2
                 {
                     Uri uri = new Uri("/MD5CHECKSUM2;component/Images/pinned.png", UriKind.Relative);
                     imgpin.Source = new BitmapImage(uri);
-                    btnkeepontop2.ToolTip = "Unpin this Window";
+                    btnPin.ToolTip = "Unpin this Window";
                 }
             }
             dockWindow((string)mSettings.settingsFileManager.getPropertyFromFile(mSettings.settingsFileManager.mSettings.windowState));
@@ -1683,7 +1683,7 @@ namespace MD5CHECKSUM2
             pinWindow(true);
         }
 
-        private void btnkeepontop2_Click(object sender, RoutedEventArgs e)
+        private void btnPin_Click(object sender, RoutedEventArgs e)
         {
             pinWindow(!isPinned);
         }
@@ -1696,14 +1696,14 @@ namespace MD5CHECKSUM2
             {
                 Uri uri = new Uri("/MD5CHECKSUM2;component/Images/pinned.png", UriKind.Relative);
                 imgpin.Source = new BitmapImage(uri);
-                btnkeepontop2.ToolTip = "Unpin this Window";
+                btnPin.ToolTip = "Unpin this Window";
                 btnMenuKeepOnTop.IsChecked = true;
             }
             else
             {
                 Uri uri = new Uri("/MD5CHECKSUM2;component/Images/notpinned.png", UriKind.Relative);
                 imgpin.Source = new BitmapImage(uri);
-                btnkeepontop2.ToolTip = "Pin this Window";
+                btnPin.ToolTip = "Pin this Window";
                 btnMenuKeepOnTop.IsChecked = false;
             }
         }
