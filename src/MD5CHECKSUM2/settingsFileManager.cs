@@ -94,11 +94,11 @@ namespace MD5CHECKSUM2.mSettings
                     if (s.Trim() == "") continue;
                     if (s.ToLower().Contains(propertyName.ToLower()))
                     {
-                        string[] x = s.Split(charSpt, 2);
-                        if (x.Length == 2)
+                        string[] keyAndValue = s.Split(charSpt, 2);
+                        if (keyAndValue.Length == 2)
                         {
                             SR.Close();
-                            return x[1];
+                            return keyAndValue[1];
                         }
                         else
                         {
@@ -321,7 +321,7 @@ namespace MD5CHECKSUM2.mSettings
         {
 
             string p_tolook;
-            bool find = false;
+            bool isFound = false;
             //first case: Check if the property already exist
             StreamReader SR = new StreamReader(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName);
             while ((p_tolook = SR.ReadLine()) != null)
@@ -330,25 +330,25 @@ namespace MD5CHECKSUM2.mSettings
                 if (p_tolook.Trim() == "") continue;
                 if (p_tolook.Contains(property.ToString()))
                 {
-                    find = true;
+                    isFound = true;
                     break;
                 }
             }
             SR.Close();
 
-            string a;
+            string fileText;
                 
-            if (find)
+            if (isFound)
             {
-                a = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName);
-                a = a.Replace(p_tolook, property.ToString() + "=" + newValue.ToString() + "\r\n");
-                File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName, a);
+                fileText = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName);
+                fileText = fileText.Replace(p_tolook, property.ToString() + "=" + newValue.ToString() + "\r\n");
+                File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName, fileText);
             }
             else
             {
-                a = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName);
-                a = a + "\r\n" + property.ToString() + "=" + newValue.ToString() + "\r\n";
-                File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName, a);
+                fileText = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName);
+                fileText = fileText + "\r\n" + property.ToString() + "=" + newValue.ToString() + "\r\n";
+                File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName, fileText);
 
             }
         }
