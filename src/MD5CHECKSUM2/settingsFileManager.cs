@@ -320,15 +320,15 @@ namespace MD5CHECKSUM2.mSettings
         public static void setProperty (mSettings property, object newValue)
         {
 
-            string p_tolook;
+            string line;
             bool isFound = false;
             //first case: Check if the property already exist
             StreamReader SR = new StreamReader(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName);
-            while ((p_tolook = SR.ReadLine()) != null)
+            while ((line = SR.ReadLine()) != null)
             {
-                if (p_tolook.TrimStart().StartsWith("//")) continue;
-                if (p_tolook.Trim() == "") continue;
-                if (p_tolook.Contains(property.ToString()))
+                if (line.TrimStart().StartsWith("//")) continue;
+                if (line.Trim() == "") continue;
+                if (line.Contains(property.ToString()))
                 {
                     isFound = true;
                     break;
@@ -341,7 +341,7 @@ namespace MD5CHECKSUM2.mSettings
             if (isFound)
             {
                 fileText = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName);
-                fileText = fileText.Replace(p_tolook, property.ToString() + "=" + newValue.ToString() + "\r\n");
+                fileText = fileText.Replace(line, property.ToString() + "=" + newValue.ToString() + "\r\n");
                 File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "\\" + fileName, fileText);
             }
             else
